@@ -366,12 +366,12 @@ namespace M3_Kaura
                 if (!IntFilenames.Contains(RemoveExtension(Items[i].Filename)))
                 {
                     Image img = (Image)Items[i].Data;
-                    img.Save(Folder + "\\" + Items[i].Filename + ".tmp", ImageFormat.Bmp);
+                    using (FileStream FS = new FileStream(Folder + "\\" + Items[i].Filename + ".tmp", FileMode.Create)) img.Save(FS, ImageFormat.Bmp);
                     img.Dispose(); img = null;
                     GC.Collect();
                     File.Delete(Folder + "\\" + Items[i].Filename);
                     File.Move(Folder + "\\" + Items[i].Filename + ".tmp", Folder + "\\" + Items[i].Filename);
-                    Items[i].Data = Image.FromFile(Folder + "\\" + Items[i].Filename);
+                    Items[i].Data = Image.FromStream(new MemoryStream(File.ReadAllBytes(Folder + "\\" + Items[i].Filename)));
                 }
             }
 
@@ -415,7 +415,7 @@ namespace M3_Kaura
 			for (int i = 0; i < 48; i++)
 				if (File.Exists(Folder + "\\" + Items[i].Filename))
 				{
-					Image img = Image.FromFile(Folder + "\\" + Items[i].Filename);
+					Image img = Image.FromStream(new MemoryStream(File.ReadAllBytes(Folder + "\\" + Items[i].Filename)));
 					Items[i].Data = img;
 				}
 

@@ -500,11 +500,11 @@ namespace Moonshell2
 				}
 				else if(Extension == "TGF")
 				{
-					GetImage(i).Save(System.Windows.Forms.Application.StartupPath + "\\Skin\\" + Filename2 + ".png", System.Drawing.Imaging.ImageFormat.Png);
+					using (FileStream FS = new FileStream(System.Windows.Forms.Application.StartupPath + "\\Skin\\" + Filename2 + ".png", FileMode.Create)) GetImage(i).Save(FS, System.Drawing.Imaging.ImageFormat.Png);
 				}
 				else if(Extension == "B15")
 				{
-					GetImage(i).Save(System.Windows.Forms.Application.StartupPath + "\\Skin\\" + Filename2 + ".bmp", System.Drawing.Imaging.ImageFormat.Bmp);
+					using (FileStream FS = new FileStream(System.Windows.Forms.Application.StartupPath + "\\Skin\\" + Filename2 + ".bmp", FileMode.Create)) GetImage(i).Save(FS, System.Drawing.Imaging.ImageFormat.Bmp);
 				}
 			}
 

@@ -315,43 +315,40 @@ namespace DSSM_SDK
 						if (Extension.ToUpper() == "BMP")
 						{
 							Image Img = (Image)Modes[Mode].FileList[i].Data;
-							Bitmap Bmp = new Bitmap(Img.Width, Img.Height, System.Drawing.Imaging.PixelFormat.Format16bppRgb555);
-							Graphics G = System.Drawing.Graphics.FromImage(Bmp);
-							
-							G.DrawImage(Img, new Rectangle(0,0,Img.Width, Img.Height), new Rectangle(0,0, Img.Width, Img.Height), GraphicsUnit.Pixel);
+							Bitmap Bmp = ((Bitmap)Img).Clone(new Rectangle(0, 0, Img.Width, Img.Height), System.Drawing.Imaging.PixelFormat.Format16bppRgb555);
 							Img.Dispose();
 							Img = Bmp;
-							Img.Save(Name + "\\" + Modes[Mode].FileList[i].Filename + ".tmp", System.Drawing.Imaging.ImageFormat.Bmp);
+							using (FileStream FS = new FileStream(Name + "\\" + Modes[Mode].FileList[i].Filename + ".tmp", FileMode.Create)) Img.Save(FS, System.Drawing.Imaging.ImageFormat.Bmp);
 							Img.Dispose(); 
 							Img = null;
 							GC.Collect();
 							File.Delete(Name + "\\" + Modes[Mode].FileList[i].Filename);
 							File.Move(Name + "\\" + Modes[Mode].FileList[i].Filename + ".tmp", Name + "\\" + Modes[Mode].FileList[i].Filename);
-							Modes[Mode].FileList[i].Data = System.Drawing.Image.FromFile(Name + "\\" + Modes[Mode].FileList[i].Filename);
+							Modes[Mode].FileList[i].Data = Image.FromStream(new MemoryStream(File.ReadAllBytes(Name + "\\" + Modes[Mode].FileList[i].Filename)));
 						}
 
 						if (Extension.ToUpper() == "PNG")
 						{
 							Image Img = (Image)Modes[Mode].FileList[i].Data;
-							Img.Save(Name + "\\" + Modes[Mode].FileList[i].Filename + ".tmp", System.Drawing.Imaging.ImageFormat.Png);
+							using (FileStream FS = new FileStream(Name + "\\" + Modes[Mode].FileList[i].Filename + ".tmp", FileMode.Create)) Img.Save(FS, System.Drawing.Imaging.ImageFormat.Png);
 							Img.Dispose(); 
 							Img = null;
 							GC.Collect();
 							File.Delete(Name + "\\" + Modes[Mode].FileList[i].Filename);
 							File.Move(Name + "\\" + Modes[Mode].FileList[i].Filename + ".tmp", Name + "\\" + Modes[Mode].FileList[i].Filename);
-							Modes[Mode].FileList[i].Data = System.Drawing.Image.FromFile(Name + "\\" + Modes[Mode].FileList[i].Filename);
+							Modes[Mode].FileList[i].Data = Image.FromStream(new MemoryStream(File.ReadAllBytes(Name + "\\" + Modes[Mode].FileList[i].Filename)));
 						}
 
 						if (Extension.ToUpper() == "GIF")
 						{
 							Image Img = (Image)Modes[Mode].FileList[i].Data;
-							Img.Save(Name + "\\" + Modes[Mode].FileList[i].Filename + ".tmp", System.Drawing.Imaging.ImageFormat.Gif);
+							using (FileStream FS = new FileStream(Name + "\\" + Modes[Mode].FileList[i].Filename + ".tmp", FileMode.Create)) Img.Save(FS, System.Drawing.Imaging.ImageFormat.Gif);
 							Img.Dispose();
 							Img = null;
 							GC.Collect();
 							File.Delete(Name + "\\" + Modes[Mode].FileList[i].Filename);
 							File.Move(Name + "\\" + Modes[Mode].FileList[i].Filename + ".tmp", Name + "\\" + Modes[Mode].FileList[i].Filename);
-							Modes[Mode].FileList[i].Data = System.Drawing.Image.FromFile(Name + "\\" + Modes[Mode].FileList[i].Filename);
+							Modes[Mode].FileList[i].Data = Image.FromStream(new MemoryStream(File.ReadAllBytes(Name + "\\" + Modes[Mode].FileList[i].Filename)));
 						}
 					}
 

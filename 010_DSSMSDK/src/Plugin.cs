@@ -310,7 +310,7 @@ namespace DSSM_SDK
 								{
 									Split[0] = Split[0].Trim();
 									Split[1] = Split[1].Trim();
-									Split[1] = Split[1].Replace("&", "&amp;").Replace("'", "&apos;").Replace(@"\", @"\\").Replace("<", "&lt;").Replace(">", "&gt;");
+									Split[1] = Split[1].Replace("&", "&amp;").Replace("'", "&apos;").Replace("<", "&lt;").Replace(">", "&gt;");
 									string Type = "";
 
 									try
@@ -336,7 +336,7 @@ namespace DSSM_SDK
 												XmlString += "<_Settings>\r\n";
 											}
 
-											foreach (XmlNode Node in Xml.SelectSingleNode("/INI").ChildNodes)
+											foreach (XmlNode Node in Xml.SelectSingleNode("/INI/_Settings").ChildNodes)
 											{
 												if (Node.Attributes["Name"].InnerText == Split[0])
 												{

@@ -456,10 +456,6 @@ namespace DS_Skin_Maker
                 ++n;
                 if (n >= SortedList.Length) break;
             }
-            for (int i = 0; i < Fields[SortedCol].Rows.Count; i++)
-            {
-                SortedList[i] = i;
-            }
         }
 
         public void ResetScroll()
@@ -510,13 +506,16 @@ namespace DS_Skin_Maker
                 Sort();
             }
 
+            // TextBoxes of rows not drawn are hidden after drawing: Mono repaints the grid at once
+            // whenever one of them is hidden or shown, so each is changed only when its state changes
+            List<TextBox> Hidden = new List<TextBox>();
             for (i = 0; i < Fields.Count; i++)
             {
                 for (j = 0; j < Fields[i].Rows.Count; j++)
                 {
                     if (Fields[i].Rows[j].Value.GetType() == typeof(TextBox))
                     {
-                        ((TextBox)Fields[i].Rows[j].Value).Visible = false;
+                        Hidden.Add((TextBox)Fields[i].Rows[j].Value);
                     }
                 }
             }
@@ -612,6 +611,7 @@ namespace DS_Skin_Maker
                                     if (y >= 20)
                                     {
                                         Box.Visible = true;
+                                        Hidden.Remove(Box);
                                     }
                                     if (Box.Parent == null) this.Controls.Add(Box);
                                 }
@@ -666,6 +666,10 @@ namespace DS_Skin_Maker
                 {
                     vScrollBar1.Enabled = false;
                 }
+            }
+            foreach (TextBox Box in Hidden)
+            {
+                Box.Visible = false;
             }
 
 
@@ -738,9 +742,18 @@ namespace DS_Skin_Maker
 
         }
 
+        // Shows only the rows whose cell in a field contains the text, ignoring case; every row when the text is empty
         public void Filter(string Text, int Field)
         {
-
+            for (int r = 0; r < Fields[Field].Rows.Count; r++)
+            {
+                bool Visible = Fields[Field].Rows[r].Value.ToString().IndexOf(Text, StringComparison.OrdinalIgnoreCase) >= 0;
+                for (int i = 0; i < Fields.Count; i++)
+                {
+                    Fields[i].Rows[r].Visible = Visible;
+                }
+            }
+            this.Refresh();
         }
 
         private void GridEx_Load(object sender, EventArgs e)

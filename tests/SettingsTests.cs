@@ -1,0 +1,98 @@
+using System;
+using System.Drawing;
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+using DSSM_SDK;
+using DS_Skin_Maker;
+
+public class SettingsTests
+{
+    static void Select(MainForm Form, string Name)
+    {
+        Form.Show();
+        foreach (TreeNode Node in Form.Tree.Nodes)
+        {
+            if (Node.Text == Name)
+            {
+                Form.Tree.SelectedNode = Node;
+            }
+        }
+    }
+
+    static GridEx.Cell Value(MainForm Form, string Section, string Name)
+    {
+        for (int i = 0; i < Form.Grid.Fields[0].Rows.Count; i++)
+        {
+            if ((string)Form.Grid.Fields[0].Rows[i].Value == Section && (string)Form.Grid.Fields[1].Rows[i].Value == Name)
+            {
+                return Form.Grid.Fields[2].Rows[i];
+            }
+        }
+        return null;
+    }
+
+    [Theory]
+    [InlineData("R4", "theme.ini", "theme.ini", "About", "Title", "Color", "Color06")]
+    [InlineData("CycloDS", "skin.xml", "skin.xml", "skin-name", "Name", "window-fill", "colour")]
+    public void EditsAppliesSavesAndReopensSettings(string Type, string Leaf, string File, string TextSection, string TextName, string ColorSection, string ColorName)
+    {
+        string Skin = Path.Combine(Skins.NewFolder(), File);
+        MainForm Form = Skins.NewSkin(Type);
+        Select(Form, Leaf);
+        string Untouched = (string)Value(Form, ColorSection == "Color" ? "Color" : "top-bitmap", ColorSection == "Color" ? "Color07" : "file").Value.ToString();
+        ((TextBox)Value(Form, TextSection, TextName).Value).Text = "My skin";
+        Value(Form, ColorSection, ColorName).Value = Color.FromArgb(16, 32, 48);
+        Form.ApplySettings();
+        Form.SaveSkin(Skin);
+
+        Form = Skins.NewSkin(Type);
+        Form.OpenSkin(Skin);
+        Select(Form, Leaf);
+        Assert.Equal("My skin", ((TextBox)Value(Form, TextSection, TextName).Value).Text);
+        Assert.Equal(Color.FromArgb(16, 32, 48), Value(Form, ColorSection, ColorName).Value);
+        Assert.Equal(Untouched, Value(Form, ColorSection == "Color" ? "Color" : "top-bitmap", ColorSection == "Color" ? "Color07" : "file").Value.ToString());
+    }
+
+    [Fact]
+    public void FilterShowsOnlyRowsWhoseNameMatches()
+    {
+        MainForm Form = Skins.NewSkin("R4");
+        Select(Form, "theme.ini");
+        Form.Grid.Filter("AUTH", 1);
+        Assert.True(Value(Form, "About", "Author").Visible);
+        Assert.False(Value(Form, "About", "Title").Visible);
+        Form.Grid.Filter("", 1);
+        Assert.True(Value(Form, "About", "Title").Visible);
+    }
+
+    [Fact]
+    public void ColoursAreReadAndWrittenInTheirOwnForm()
+    {
+        Assert.Equal(Color.FromArgb(0xeb, 0x94, 0x12), MainForm.ReadColor("Color", "eb9412"));
+        Assert.Equal(Color.FromArgb(0, 0, 0), MainForm.ReadColor("Color", "000000 ; Pure black (000000) only."));
+        Assert.Equal("102030 ; Pure black (000000) only.", MainForm.WriteColor("Color", Color.FromArgb(0x10, 0x20, 0x30), "000000 ; Pure black (000000) only."));
+        Assert.Equal(Color.FromArgb(0x32, 0x32, 0x32), MainForm.ReadColor("Color#", "#323232"));
+        Assert.Equal("#102030", MainForm.WriteColor("Color#", Color.FromArgb(0x10, 0x20, 0x30), "#323232"));
+        // 0x98c6: bit 15 set, blue 6, green 6, red 6
+        Assert.Equal(Color.FromArgb(48, 48, 48), MainForm.ReadColor("Color15", "0x98c6"));
+        Assert.Equal(Color.FromArgb(0, 0, 0), MainForm.ReadColor("Color15", "0"));
+        Assert.Equal("0x801f", MainForm.WriteColor("Color15", Color.FromArgb(248, 0, 0), "0x98c6"));
+        Assert.Equal("0x7c00", MainForm.WriteColor("Color15", Color.FromArgb(0, 0, 248), "0x2d6b"));
+    }
+
+    [Fact]
+    public void CreateXmlFromINIKeepsKnownKeysOfSettingsAndSections()
+    {
+        Plugin Plugin = new Plugin();
+        string Default = "<INI><_Settings><Item Name='Path' Type='String' Default='x'/></_Settings></INI>";
+        Assert.Equal("<INI><_Settings><Item Name=\"Path\" Type=\"String\" Default=\"a\\nb\" /></_Settings></INI>",
+            Plugin.CreateXmlFromINI("# comment\r\nPath=a\\nb\r\nUnknown=1\r\n", Default).OuterXml);
+
+        Default = "<INI><About><Item Name='Title' Type='String' Default='x'/><Item Name='Date' Type='String' Default='x'/></About></INI>";
+        System.Xml.XmlDocument Xml = Plugin.CreateXmlFromINI("; comment\r\n[About]\r\nTitle=a=b\r\nUnknown=1\r\nDate=today\r\n", Default);
+        Assert.Equal(2, Xml.SelectNodes("/INI/About/Item").Count);
+        Assert.Matches("^a *= *b$", Xml.SelectSingleNode("/INI/About/Item[@Name='Title']/@Default").Value);
+        Assert.Equal("today", Xml.SelectSingleNode("/INI/About/Item[@Name='Date']/@Default").Value);
+    }
+}

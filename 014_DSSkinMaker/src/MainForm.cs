@@ -72,7 +72,7 @@ namespace DS_Skin_Maker
 
             TreeMenu.Items.Add("&Import...", null, new EventHandler(Import_Click));
             ExtractItem = TreeMenu.Items.Add("&Extract...", null, new EventHandler(Extract_Click));
-            ExtractRawItem = TreeMenu.Items.Add("Extract &raw...", null, new EventHandler(ExtractRaw_Click));
+            ExtractRawItem = TreeMenu.Items.Add("Extract &raw...", null, new EventHandler(Extract_Click));
             TreeMenu.Items.Add("&Clear", null, new EventHandler(Clear_Click));
             TreeMenu.Opening += new System.ComponentModel.CancelEventHandler(TreeMenu_Opening);
 
@@ -188,7 +188,11 @@ namespace DS_Skin_Maker
         /// </summary>
         public void ApplySettings()
         {
-            for (int i = 0; SettingsFile != null && i < SettingsItems.Count; i++)
+            if (SettingsFile == null)
+            {
+                return;
+            }
+            for (int i = 0; i < SettingsItems.Count; i++)
             {
                 XmlAttribute Default = SettingsItems[i].Attributes["Default"];
                 string Type = SettingsItems[i].Attributes["Type"].InnerText;
@@ -202,10 +206,7 @@ namespace DS_Skin_Maker
                     Default.InnerText = WriteColor(Type, (Color)Value, Default.InnerText);
                 }
             }
-            if (SettingsFile != null)
-            {
-                Current.Plugin.CreateINIFile(SettingsFile, SettingsXml);
-            }
+            Current.Plugin.CreateINIFile(SettingsFile, SettingsXml);
         }
 
         /// <summary>
@@ -363,6 +364,7 @@ namespace DS_Skin_Maker
             {
                 case "INI":
                 case "Xml":
+                    Info.Text = File;
                     ShowSettings(File);
                     SettingsPanel.Visible = true;
                     break;
@@ -389,7 +391,7 @@ namespace DS_Skin_Maker
         /// <summary>
         /// Filter of the file dialogs: the current mode's, else the plug-in's.
         /// </summary>
-        private string Filter
+        private string DialogFilter
         {
             get
             {
@@ -455,7 +457,7 @@ namespace DS_Skin_Maker
             OpenFileDialog Dialog = new OpenFileDialog();
             if (Current != null)
             {
-                Dialog.Filter = Filter;
+                Dialog.Filter = DialogFilter;
                 if (Dialog.ShowDialog() == DialogResult.OK)
                 {
                     OpenSkin(Dialog.FileName);
@@ -479,7 +481,7 @@ namespace DS_Skin_Maker
             SaveFileDialog Dialog = new SaveFileDialog();
             if (Current != null)
             {
-                Dialog.Filter = Filter;
+                Dialog.Filter = DialogFilter;
                 if (Dialog.ShowDialog() == DialogResult.OK)
                 {
                     SaveSkin(Dialog.FileName);
@@ -517,17 +519,13 @@ namespace DS_Skin_Maker
             Dialog.FileName = Path.GetFileName(SelectedFile);
             if (Dialog.ShowDialog() == DialogResult.OK)
             {
-                ExtractFile(SelectedFile, Dialog.FileName);
-            }
-        }
-
-        private void ExtractRaw_Click(object sender, EventArgs e)
-        {
-            SaveFileDialog Dialog = new SaveFileDialog();
-            Dialog.FileName = Path.GetFileName(SelectedFile);
-            if (Dialog.ShowDialog() == DialogResult.OK)
-            {
-                ExtractRawFile(SelectedFile, Dialog.FileName);
+                if (sender == ExtractItem)
+                {
+                    ExtractFile(SelectedFile, Dialog.FileName);
+                } else
+                {
+                    ExtractRawFile(SelectedFile, Dialog.FileName);
+                }
             }
         }
 

@@ -33,14 +33,14 @@ public class SettingsTests
     }
 
     [Theory]
-    [InlineData("R4", "theme.ini", "theme.ini", "About", "Title", "Color", "Color06")]
-    [InlineData("CycloDS", "skin.xml", "skin.xml", "skin-name", "Name", "window-fill", "colour")]
-    public void EditsAppliesSavesAndReopensSettings(string Type, string Leaf, string File, string TextSection, string TextName, string ColorSection, string ColorName)
+    [InlineData("R4", "theme.ini", "theme.ini", "About", "Title", "Color", "Color06", "Color", "Color07")]
+    [InlineData("CycloDS", "skin.xml", "skin.xml", "skin-name", "Name", "window-fill", "colour", "top-bitmap", "file")]
+    public void EditsAppliesSavesAndReopensSettings(string Type, string Leaf, string File, string TextSection, string TextName, string ColorSection, string ColorName, string OtherSection, string OtherName)
     {
         string Skin = Path.Combine(Skins.NewFolder(), File);
         MainForm Form = Skins.NewSkin(Type);
         Select(Form, Leaf);
-        string Untouched = (string)Value(Form, ColorSection == "Color" ? "Color" : "top-bitmap", ColorSection == "Color" ? "Color07" : "file").Value.ToString();
+        string Untouched = Value(Form, OtherSection, OtherName).Value.ToString();
         ((TextBox)Value(Form, TextSection, TextName).Value).Text = "My skin";
         Value(Form, ColorSection, ColorName).Value = Color.FromArgb(16, 32, 48);
         Form.ApplySettings();
@@ -51,7 +51,7 @@ public class SettingsTests
         Select(Form, Leaf);
         Assert.Equal("My skin", ((TextBox)Value(Form, TextSection, TextName).Value).Text);
         Assert.Equal(Color.FromArgb(16, 32, 48), Value(Form, ColorSection, ColorName).Value);
-        Assert.Equal(Untouched, Value(Form, ColorSection == "Color" ? "Color" : "top-bitmap", ColorSection == "Color" ? "Color07" : "file").Value.ToString());
+        Assert.Equal(Untouched, Value(Form, OtherSection, OtherName).Value.ToString());
     }
 
     [Fact]

@@ -95,7 +95,7 @@ namespace makeskin_moonshell2
         }
 
         /// <summary>
-        /// Reads a picture as 32-bit ARGB pixels, row by row.
+        /// Writes a picture's width and height, and returns its pixels as 32-bit ARGB, row by row.
         /// </summary>
         static int[] ReadPixels(string Filename, BinaryWriter Writer)
         {

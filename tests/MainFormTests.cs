@@ -82,10 +82,15 @@ public class MainFormTests
     public void SwitchingModeShowsThatModesTree()
     {
         MainForm Form = Skins.NewSkin("DSTwo");
+        // Under Mono, Nodes.Clear() selects a node of the old tree once the tree has a handle
+        Form.Show();
+        Form.SelectMode(3);
+        Form.Tree.SelectedNode = Form.Tree.Nodes[0];
         Form.SelectMode(1);
         Assert.Equal(1, Form.Current.CurrentMode);
         Assert.Equal(2, Form.Tree.Nodes.Count);
         Assert.Equal("Backgrounds", Form.Tree.Nodes[0].Text);
         Assert.Equal("up_bk", Form.Tree.Nodes[0].Nodes[0].Text);
+        Assert.Null(Form.Tree.SelectedNode);
     }
 }

@@ -289,6 +289,7 @@ namespace DS_Skin_Maker
         {
             XmlDocument Xml = new XmlDocument();
             Xml.LoadXml(Current.TreeXml);
+            Tree.SelectedNode = null;
             Tree.Nodes.Clear();
             AddNodes(Tree.Nodes, Xml.DocumentElement.ChildNodes);
 

@@ -168,13 +168,11 @@ namespace DS_Skin_Maker
         public void ExtractFile(string File, string Filename)
         {
             Current.Plugin.ExtractFile(File, Filename);
-            RefreshView();
         }
 
         public void ExtractRawFile(string File, string Filename)
         {
             Current.Plugin.ExtractRawFile(File, Filename);
-            RefreshView();
         }
 
         public void ClearFile(string File)

@@ -76,6 +76,18 @@ public class MainFormTests
             Assert.Equal(new Size(256, 256), Picture.Size);
             Assert.Equal(Color.FromArgb(0, 64, 128), Picture.GetPixel(5, 5));
         }
+
+        // A skin with most items never imported saves, and its skn keeps every picture in its place
+        Skin = Path.Combine(Skins.NewFolder(), "Part");
+        Form = Skins.NewSkin("M3 Kaura");
+        Form.ImportFile("TouchPod Icon - Press On.bmp", Skins.Picture(Path.Combine(Folder, "icon.bmp"), 95, 47, Color.FromArgb(248, 0, 0), ImageFormat.Bmp));
+        Form.ImportFile("OutLine.bmp", Skins.Picture(Path.Combine(Folder, "outline.bmp"), 16, 16, Color.FromArgb(0, 248, 0), ImageFormat.Bmp));
+        Form.SaveSkin(Path.Combine(Skin, "Part.skn"));
+        Form = Skins.NewSkin("M3 Kaura");
+        Form.OpenSkin(Path.Combine(Skin, "Part.skn"));
+        Assert.Equal(Color.FromArgb(248, 0, 0), ((Bitmap)Form.Current.Plugin.GetImage("TouchPod Icon - Press On")).GetPixel(5, 5));
+        Assert.Equal(Color.FromArgb(0, 248, 0), ((Bitmap)Form.Current.Plugin.GetImage("OutLine")).GetPixel(5, 5));
+        Assert.False(Form.Current.Plugin.IsFileValid("SubBG2.bmp"));
     }
 
     [Fact]

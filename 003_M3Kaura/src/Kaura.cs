@@ -338,6 +338,7 @@ namespace M3_Kaura
             {
                 Items[Index].Data = new MemoryStream();
                 WriteB15((MemoryStream)Items[Index].Data, b);
+                b.Dispose();
             }
             else
                 Items[Index].Data = b;
@@ -363,7 +364,7 @@ namespace M3_Kaura
 
             for (int i = 0; i < 48; i++)
             {
-                if (!IntFilenames.Contains(RemoveExtension(Items[i].Filename)))
+                if (!IntFilenames.Contains(RemoveExtension(Items[i].Filename)) && Items[i].Data != null)
                 {
                     Image img = (Image)Items[i].Data;
                     using (FileStream FS = new FileStream(Folder + "\\" + Items[i].Filename + ".tmp", FileMode.Create)) img.Save(FS, ImageFormat.Bmp);
@@ -375,30 +376,33 @@ namespace M3_Kaura
                 }
             }
 
-			FileStream f = new FileStream(Folder + "\\" + Name + ".skn", FileMode.Create);
-			byte[] Header = new byte[] { 8, 20, 1, 255, 31, 252, 31, 128, 255, 255, 0, 128, 0, 252, 31, 128, 19, 128, 57, 231, 0, 252, 0, 128, 31, 128, 12, 128, 0, 128, 255, 255 };
-			f.Write(Header, 0, Header.Length);
+			using (FileStream f = new FileStream(Folder + "\\" + Name + ".skn", FileMode.Create))
+			{
+				byte[] Header = new byte[] { 8, 20, 1, 255, 31, 252, 31, 128, 255, 255, 0, 128, 0, 252, 31, 128, 19, 128, 57, 231, 0, 252, 0, 128, 31, 128, 12, 128, 0, 128, 255, 255 };
+				f.Write(Header, 0, Header.Length);
 
-			byte[] Signatire = new byte[480];
-			for (int i = 0; i < Signature.Length; i++)
-				Signatire[i] = (byte)Signature[i];
-			f.Write(Signatire, 0, Signatire.Length);
+				byte[] Signatire = new byte[480];
+				for (int i = 0; i < Signature.Length; i++)
+					Signatire[i] = (byte)Signature[i];
+				f.Write(Signatire, 0, Signatire.Length);
 
 
-            for (int i = 0; i < 18; i++)
-                for (int j = 0; j < 48; j++)
-                {
-                    if (RemoveExtension(Items[j].Filename) == IntFilenames[i])
+                for (int i = 0; i < 18; i++)
+                    for (int j = 0; j < 48; j++)
                     {
-                        MemoryStream stream = (MemoryStream)Items[j].Data;
-                        byte[] ww = new byte[stream.Length];
-                        stream.Position = 0;
-                        stream.Read(ww, 0, ww.Length);
-                        f.Write(ww, 0, ww.Length);
-                        break;
+                        if (RemoveExtension(Items[j].Filename) == IntFilenames[i])
+                        {
+                            MemoryStream stream = (MemoryStream)Items[j].Data;
+                            // An item not in the skin keeps its place in the file, with transparent pixels
+                            if (stream == null) stream = new MemoryStream(new byte[Items[j].Width * Items[j].Height * 2]);
+                            byte[] ww = new byte[stream.Length];
+                            stream.Position = 0;
+                            stream.Read(ww, 0, ww.Length);
+                            f.Write(ww, 0, ww.Length);
+                            break;
+                        }
                     }
-                }
-			f.Close();f.Dispose();
+			}
 		}
 
 		public bool IsValid(string Name)

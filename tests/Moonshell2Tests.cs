@@ -80,6 +80,22 @@ public class Moonshell2Tests
             Assert.Equal(0, Picture.GetPixel(0, 5).A);
             Assert.Equal(Color.FromArgb(248, 248, 248, 0), ((Bitmap)Form.Current.Plugin.GetImage("SB_BG")).GetPixel(5, 5));
             Assert.Equal("102030", Form.Current.Plugin.LoadINI("colortbl.ini").SelectSingleNode("/INI/TextView/Item[@Name='MainText']/@Default").Value);
+
+            // An item that is not in the skin is left out of it
+            Form.ClearFile("cmps_Ok.tgf");
+            Form.SaveSkin(Skin);
+            Form = Skins.NewSkin(Type);
+            Form.OpenSkin(Skin);
+            Assert.False(Form.Current.Plugin.IsFileValid("cmps_Ok.tgf"));
+            Assert.True(Form.Current.Plugin.IsFileValid("SB_BG.tgf"));
+
+            // When the packer writes nothing, the skin that was there stays
+            Directory.CreateDirectory(Path.Combine(Application.StartupPath, "Skin.skn"));
+            Assert.ThrowsAny<IOException>(() => Form.SaveSkin(Skin));
+            Directory.Delete(Path.Combine(Application.StartupPath, "Skin.skn"));
+            Form = Skins.NewSkin(Type);
+            Form.OpenSkin(Skin);
+            Assert.True(Form.Current.Plugin.IsFileValid("SB_BG.tgf"));
         }
         finally
         {
@@ -112,5 +128,9 @@ public class Moonshell2Tests
         Assert.Equal(new byte[] { 16, 0, 16, 0 }, new ArraySegment<byte>(Raw, 0, 4));
         Form.ExtractRawFile("colortbl.ini", Path.Combine(Folder, "raw.ini"));
         Assert.Equal("[TextView]\r\nMainText=102030\r\n", File.ReadAllText(Path.Combine(Folder, "raw.ini")));
+
+        // A B15 picture whose rows are not a whole number of words wide
+        Form.ImportFile("Custom_TopMsg.b15", Skins.Picture(Path.Combine(Folder, "narrow.png"), 10, 4, Color.FromArgb(248, 0, 0), ImageFormat.Png));
+        Assert.Equal(Color.FromArgb(248, 0, 0), ((Bitmap)Form.Current.Plugin.GetImage("Custom_TopMsg")).GetPixel(0, 1));
     }
 }

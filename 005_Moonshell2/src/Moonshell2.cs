@@ -446,7 +446,7 @@ namespace Moonshell2
 					System.IO.FileInfo FI = new System.IO.FileInfo(Filename);
 
 					if((FI.Extension.ToUpper() == ".PNG") || (FI.Extension.ToUpper() == ".BMP"))
-						Skin.Import(Name, System.Drawing.Image.FromFile(Filename));
+						using (System.Drawing.Image Image = System.Drawing.Image.FromFile(Filename)) Skin.Import(Name, Image);
 				}
 				else
 					Skin.Import(0, Filename);

@@ -136,6 +136,7 @@ namespace Moonshell2
 			int Pos = 0;
 			for(int y = 0; y < h; y++)
 			{
+				Pos = y * Data.Stride;
 				for(int x = 0; x < w; x++)
 				{
 					uint c = br.ReadUInt16();
@@ -349,6 +350,7 @@ namespace Moonshell2
 				{
 					WriteB15(Image, Index);
 				}
+				Image.Dispose();
 			}
 		}
 
@@ -368,7 +370,7 @@ namespace Moonshell2
 				}
 				else if((Filename + ".ini").ToUpper() == Items[i].Filename.ToUpper())
 				{
-					FileStream fs = new FileStream(Filename, FileMode.Open);
+					FileStream fs = new FileStream(Filename + ".ini", FileMode.Open);
 					byte[] Buffer = new byte[fs.Length];
 					fs.Read(Buffer, 0, Buffer.Length);
 					fs.Close();
@@ -488,6 +490,11 @@ namespace Moonshell2
 			{
 				string Extension = GetExtension(Items[i].Filename).ToUpper();
 				string Filename2 = RemoveExtension(Items[i].Filename);
+				if(Items[i].Data == null)
+				{
+					// Not in the skin: the packer leaves it out
+					continue;
+				}
 				if(Extension == "INI")
 				{
 					byte[] b = new byte[Items[i].Data.Length];
@@ -510,15 +517,21 @@ namespace Moonshell2
 
 			System.IO.File.Move(System.Windows.Forms.Application.StartupPath + "\\Moonshell2.lst", System.Windows.Forms.Application.StartupPath + "\\MakeSkin.lst");
 
-			ProcessStartInfo psi = new ProcessStartInfo();
-			psi.FileName = "makeskin_moonshell2.exe";
-			psi.Arguments = "Skin.skn Skin";
-			psi.WorkingDirectory = System.Windows.Forms.Application.StartupPath;
-			Process p = Process.Start(psi);
-			p.WaitForExit();
-
-			System.IO.File.Move(System.Windows.Forms.Application.StartupPath + "\\MakeSkin.lst", System.Windows.Forms.Application.StartupPath + "\\Moonshell2.lst");
-			if(System.IO.File.Exists(Filename))
+			try
+			{
+				ProcessStartInfo psi = new ProcessStartInfo();
+				psi.FileName = "makeskin_moonshell2.exe";
+				psi.Arguments = "Skin.skn Skin";
+				psi.WorkingDirectory = System.Windows.Forms.Application.StartupPath;
+				Process p = Process.Start(psi);
+				p.WaitForExit();
+			}
+			finally
+			{
+				System.IO.File.Move(System.Windows.Forms.Application.StartupPath + "\\MakeSkin.lst", System.Windows.Forms.Application.StartupPath + "\\Moonshell2.lst");
+			}
+			// The skin that is there is replaced only by one that the packer wrote
+			if(System.IO.File.Exists(Filename) && System.IO.File.Exists(System.Windows.Forms.Application.StartupPath + "\\Skin.skn"))
 			{
 				System.IO.File.Delete(Filename);
 			}

@@ -312,7 +312,7 @@ namespace M3_Sakura
           FileInfo fi = new FileInfo(Filename);
           if (fi.Extension.ToUpper() == ".PNG" || fi.Extension.ToUpper() == ".BMP")
           {
-            Skin.Import(Name, Image.FromFile(Filename));
+            using (Image Picture = Image.FromFile(Filename)) Skin.Import(Name, Picture);
           }
         }
         else

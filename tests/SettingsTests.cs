@@ -94,5 +94,22 @@ public class SettingsTests
         Assert.Equal(2, Xml.SelectNodes("/INI/About/Item").Count);
         Assert.Matches("^a *= *b$", Xml.SelectSingleNode("/INI/About/Item[@Name='Title']/@Default").Value);
         Assert.Equal("today", Xml.SelectSingleNode("/INI/About/Item[@Name='Date']/@Default").Value);
+
+        // Keys before the first section, and a last line with no line break
+        Default = "<INI><_Settings><Item Name='Path' Type='String' Default='x'/></_Settings><About><Item Name='Title' Type='String' Default='x'/></About></INI>";
+        Xml = Plugin.CreateXmlFromINI("Path=p\r\n[About]\r\nTitle=t", Default);
+        Assert.Equal("p", Xml.SelectSingleNode("/INI/_Settings/Item[@Name='Path']/@Default").Value);
+        Assert.Equal("t", Xml.SelectSingleNode("/INI/About/Item[@Name='Title']/@Default").Value);
+    }
+
+    [Fact]
+    public void AnXmlSettingsFileMayHoldSectionsThePluginDoesNotKnow()
+    {
+        string Folder = Skins.NewFolder();
+        File.WriteAllText(Path.Combine(Folder, "skin.xml"), "<skin>\r\n  <!-- colours -->\r\n  <progress-bar colour='FF0000' />\r\n  <window-fill colour='102030' />\r\n</skin>");
+        MainForm Form = Skins.NewSkin("CycloDS");
+        Form.OpenSkin(Path.Combine(Folder, "skin.xml"));
+        Select(Form, "skin.xml");
+        Assert.Equal(Color.FromArgb(0x10, 0x20, 0x30), Value(Form, "window-fill", "colour").Value);
     }
 }

@@ -147,7 +147,13 @@ namespace DSSM_SDK
 						{
 							foreach (XmlNode Item in Section.ChildNodes)
 							{
-								foreach (XmlNode Old in CurrentDoc.SelectSingleNode("/INI/" + Item.Name).ChildNodes)
+								// A comment, or a section that the plug-in doesn't know, is left out
+								XmlNode Defaults = (Item.NodeType == XmlNodeType.Element) ? CurrentDoc.SelectSingleNode("/INI/" + Item.Name) : null;
+								if (Defaults == null)
+								{
+									continue;
+								}
+								foreach (XmlNode Old in Defaults.ChildNodes)
 								{
 									if (Item.Attributes.Count > 0)
 									{
@@ -455,10 +461,12 @@ namespace DSSM_SDK
 					FileInfo Info = new FileInfo(Filename);
 					if (Info.Extension.ToUpper() == ".BMP" || Info.Extension.ToUpper() == ".PNG" || Info.Extension.ToUpper() == ".GIF")
 					{
+						ClearFile(Modes[Mode].FileList[i].Filename);
 						Modes[Mode].FileList[i].Data = Image.FromFile(Filename);
 					}
 					if (Info.Extension.ToUpper() == ".INI" || Info.Extension.ToUpper() == ".MP3" || Info.Extension.ToUpper() == ".XML")
 					{
+						ClearFile(Modes[Mode].FileList[i].Filename);
 						FileStream FS = new FileStream(Filename, FileMode.Open);
 						byte[] Data = new byte[FS.Length];
 						FS.Read(Data, 0, Data.Length);

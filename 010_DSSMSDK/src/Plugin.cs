@@ -271,8 +271,8 @@ namespace DSSM_SDK
 			for (int i = 0; i < INIFile.Length; i++)
 			{
 				CurrentString += INIFile[i];
-				// Found a line - process it
-				if (CurrentString[CurrentString.Length - 1] == '\n')
+				// Found a line, or the last one - process it
+				if (CurrentString[CurrentString.Length - 1] == '\n' || i == INIFile.Length - 1)
 				{
 					CurrentString = CurrentString.Trim();
 					// Only process lines with information
@@ -288,6 +288,11 @@ namespace DSSM_SDK
 								if (Category != "")
 								{
 									XmlString += "</" + Category.Replace(' ', '_') + ">\r\n";
+								} else if (FoundCategory)
+								{
+									// or the settings before the first section
+									XmlString += "</_Settings>\r\n";
+									FoundCategory = false;
 								}
 								// Get new section name
 								Category = CurrentString.Substring(1, CurrentString.Length - 2);

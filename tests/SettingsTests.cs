@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using DSSM_SDK;
@@ -52,6 +54,55 @@ public class SettingsTests
         Assert.Equal("My skin", ((TextBox)Value(Form, TextSection, TextName).Value).Text);
         Assert.Equal(Color.FromArgb(16, 32, 48), Value(Form, ColorSection, ColorName).Value);
         Assert.Equal(Untouched, Value(Form, OtherSection, OtherName).Value.ToString());
+    }
+
+    static void Mouse(GridEx Grid, string Event, int X, int Y)
+    {
+        typeof(Control).GetMethod(Event, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Grid, new object[] { new MouseEventArgs(MouseButtons.Left, 1, X, Y, 0) });
+    }
+
+    [Fact]
+    public void GridSelectsTheRowUnderTheMouseAndKeepsItsTextBoxesInside()
+    {
+        GridEx Grid = new GridEx(new ContextMenuStrip());
+        Grid.SetBounds(30, 40, 400, 200);
+        Grid.AddField("Name", 100);
+        Grid.AddField("Order", 100);
+        Grid.AddField("Value", 100);
+        Grid.AddRow("0", new object[] { "c", "1", new TextBox() });
+        Grid.AddRow("1", new object[] { "a", "3", new TextBox() });
+        Grid.AddRow("2", new object[] { "b", "2", new TextBox() });
+        List<int> Selected = new List<int>();
+        Grid.OnSelect += Row => Selected.Add(Row);
+        Form Window = new Form();
+        Window.Controls.Add(Grid);
+        Window.Show();
+        Grid.Refresh();
+        // Sorted by name, "a" is drawn first, its box in the Value column
+        Assert.Equal(new Point(200, 20), ((TextBox)Grid.Fields[2].Rows[1].Value).Location);
+
+        Mouse(Grid, "OnMouseMove", 10, 25);
+        Mouse(Grid, "OnMouseClick", 10, 25);
+        Assert.Equal(new[] { 1 }, Selected);
+        // Sorting by another column keeps the same row selected
+        Mouse(Grid, "OnMouseClick", 150, 10);
+        Assert.Equal(1, Grid.SelectedRow);
+
+        // Below the last row that the filter shows, no row is under the mouse
+        Grid.Filter("a", 0);
+        Mouse(Grid, "OnMouseMove", 10, 47);
+        Mouse(Grid, "OnMouseClick", 10, 47);
+        Assert.Equal(-1, Grid.SelectedRow);
+        Assert.Single(Selected);
+
+        Grid.Filter("", 0);
+        Mouse(Grid, "OnMouseMove", 10, 25);
+        Mouse(Grid, "OnMouseClick", 10, 25);
+        // Clearing the grid ends its selection, and a click before it is drawn selects nothing
+        Grid.Clear();
+        Assert.Equal(-1, Grid.SelectedRow);
+        Mouse(Grid, "OnMouseClick", 10, 25);
+        Assert.Equal(new[] { 1, 0 }, Selected);
     }
 
     [Fact]

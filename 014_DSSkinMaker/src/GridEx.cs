@@ -102,7 +102,7 @@ namespace DS_Skin_Maker
         private bool SortAscending = true;
         private int RowHeight = 22;
         private int _hoverRow = -1;
-        private int _selectedRow = -1;
+        private int _selectedRow = -1;                 // data row, kept when the grid is sorted again
         public int ActiveY;
         public GridEx(ContextMenuStrip Menu)
         {
@@ -221,7 +221,7 @@ namespace DS_Skin_Maker
                 // The user clicked a row
                 if (_hoverRow != -1)
                 {
-                    _selectedRow = _hoverRow;
+                    _selectedRow = SortedList[_hoverRow];
                     this.Refresh();
                     _selectHandler(SelectedRow);
                 }
@@ -245,7 +245,7 @@ namespace DS_Skin_Maker
             if (e.Y > 20)
             {
                 int r = (int)((float)(e.Y - 20 + vScrollBar1.Value) / RowHeight);
-                _hoverRow = r;
+                _hoverRow = -1;
                 for (int i = 0; i < Fields[0].Rows.Count; i++)
                 {
                     if (Fields[0].Rows[SortedList[i]].Visible) r--;
@@ -322,8 +322,7 @@ namespace DS_Skin_Maker
         {
             get
             {
-                if (_selectedRow == -1) return -1;
-                return SortedList[_selectedRow];
+                return _selectedRow;
             }
         }
 
@@ -483,6 +482,8 @@ namespace DS_Skin_Maker
                 Fields[i].Rows.Clear();
             }
             SortedList = null;
+            _selectedRow = -1;
+            _hoverRow = -1;
             ResetScroll();
             vScrollBar1.Enabled = false;
             this.Refresh();
@@ -542,13 +543,13 @@ namespace DS_Skin_Maker
                             if (Content != null)
                             {
                                 // Mark what Y the selected item is at to handle the default context menu properly
-                                if (i == _selectedRow)
+                                if (SortedList[i] == _selectedRow)
                                 {
                                     ActiveY = y;
                                 }
 
                                 // Row background fill color
-                                e.Graphics.FillRectangle(new SolidBrush(i == _selectedRow ? Fields[j].Rows[SortedList[i]].Selected : i == _hoverRow ? Fields[j].Rows[SortedList[i]].Highlight : Fields[j].Rows[SortedList[i]].Color), new Rectangle(x, y + 1, Fields[j].Width, RowHeight - 1));
+                                using (SolidBrush Brush = new SolidBrush(SortedList[i] == _selectedRow ? Fields[j].Rows[SortedList[i]].Selected : i == _hoverRow ? Fields[j].Rows[SortedList[i]].Highlight : Fields[j].Rows[SortedList[i]].Color)) e.Graphics.FillRectangle(Brush, new Rectangle(x, y + 1, Fields[j].Width, RowHeight - 1));
 
                                 if (Content.GetType() == typeof(Bitmap))
                                 {
@@ -604,9 +605,9 @@ namespace DS_Skin_Maker
                                 if (Content.GetType() == typeof(TextBox))
                                 {
                                     TextBox Box = (TextBox)Content;
-                                    Box.Left = x + this.Left;
+                                    Box.Left = x;
                                     Box.Width = Fields[j].Width;
-                                    Box.Top = y + this.Top;
+                                    Box.Top = y;
                                     Box.Height = RowHeight;
                                     if (y >= 20)
                                     {
@@ -622,7 +623,7 @@ namespace DS_Skin_Maker
                                     iy = (int)((RowHeight - 16) / 2f);
                                     ix = (int)((Fields[j].Width - 16) / 2f);
 
-                                    e.Graphics.FillRectangle(new SolidBrush((Color)Content), new Rectangle(x + ix, y + iy, 16, 16));
+                                    using (SolidBrush Brush = new SolidBrush((Color)Content)) e.Graphics.FillRectangle(Brush, new Rectangle(x + ix, y + iy, 16, 16));
                                     e.Graphics.DrawRectangle(Pens.Gray, new Rectangle(x + ix, y + iy, 16, 16));
                                 }
 
@@ -710,7 +711,7 @@ namespace DS_Skin_Maker
                         Pn[2].Y = 7;
                     }
 
-                    e.Graphics.FillPolygon(new SolidBrush(Color.FromArgb(140, 140, 140)), Pn);
+                    using (SolidBrush Brush = new SolidBrush(Color.FromArgb(140, 140, 140))) e.Graphics.FillPolygon(Brush, Pn);
                 }
 
                 e.Graphics.DrawString(Fields[i].Name, this.Font, Brushes.Black, new PointF(x + ix, 4));

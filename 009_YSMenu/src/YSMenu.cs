@@ -286,7 +286,7 @@ namespace YSMenu
             INI += "    <Item Name='MOD_DATE' Type='String' Default='Data-Ora:'/>\r\n";
             INI += "    <Item Name='MOD_DATE_SAVE' Type='String' Default='SAV:'/>\r\n";
             INI += "    <Item Name='CHEAT_SAVE_FAIL' Type='String' Default='Salvataggio cheat fallito'/>\r\n";  // cheat save failed TIP
-            INI += "    <Item Name='CHEAT_CANCEL' Type='String' Default='Ignora modifiche /nTornare al menu?'/>\r\n"; // quit cheat without save.
+            INI += "    <Item Name='CHEAT_CANCEL' Type='String' Default='Ignora modifiche\\nTornare al menu?'/>\r\n"; // quit cheat without save.
             INI += "    <Item Name='PASSME' Type='String' Default='PassMe'/>\r\n";
             INI += "    <Item Name='BOOT_SLOT2' Type='String' Default='Avvia GBA'/>\r\n";
             INI += "    <Item Name='NO_SLOT2' Type='String' Default='Nessuna cartuccia nello slot2.\\nForzare avvio?'/>\r\n";

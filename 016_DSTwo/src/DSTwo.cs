@@ -584,6 +584,7 @@ namespace DSTwo
             {
                 ModifyLoadingScreen Form = new ModifyLoadingScreen();
                 Form.ShowDialog();
+                Form.Dispose();
             }
         }
 

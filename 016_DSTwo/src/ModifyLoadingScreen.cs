@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
+using System.IO;
 using System.Windows.Forms;
 
 namespace DSTwo
@@ -63,7 +64,8 @@ namespace DSTwo
         /// <param name="Filename">BMP to write</param>
         public static void SaveLoadingScreen(string Picture, string Filename)
         {
-            using (Image Source = Image.FromFile(Picture))
+            // Read whole, so that the picture may be saved over itself
+            using (Image Source = Image.FromStream(new MemoryStream(File.ReadAllBytes(Picture))))
             using (Bitmap Screen = new Bitmap(Source, 256, 192))
             {
                 Screen.Save(Filename, ImageFormat.Bmp);

@@ -245,6 +245,7 @@ namespace DS_Skin_Maker
             if (e.Y > 20)
             {
                 int r = (int)((float)(e.Y - 20 + vScrollBar1.Value) / RowHeight);
+                // Past the last row shown, no row is under the mouse
                 _hoverRow = -1;
                 for (int i = 0; i < Fields[0].Rows.Count; i++)
                 {
@@ -256,9 +257,6 @@ namespace DS_Skin_Maker
                     }
                 }
 
-                // Past the last row means no row is under the mouse
-                if (_hoverRow >= SortedList.Length) _hoverRow = -1;
-                
                 // Repaint
                 this.Refresh();
             }

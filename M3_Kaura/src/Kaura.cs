@@ -204,7 +204,7 @@ namespace M3_Kaura
 			Settings.Name = "M3 Kaura";
 			Settings.CanExtract = true;
 			Settings.CanExtractRaw = false;
-			Settings.SkinType = SkinTypes.ARGB_NDS;
+			Settings.SkinType = 2;
 			Settings.Filter = Settings.Name + " Skin|*.skn";
 
 			Skin = new KauraSkin();

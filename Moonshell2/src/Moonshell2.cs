@@ -558,7 +558,7 @@ namespace Moonshell2
 			Settings.CanExtract = true;
 			Settings.CanExtractRaw = true;
 			Settings.Filter = "Moonshell2 Skin|*.skn";
-			Settings.SkinType = DSSM_SDK.A8Type.A8_Default;
+			Settings.SkinType = 0;
 
 			SetTreeNodes(TreeXml);
 

@@ -104,13 +104,13 @@ namespace M3_Kaura
 
 		public override void Save(string Name)
 		{
-			DirectoryInfo ii = new DirectoryInfo(Name);
-			Skin.Save(Name, ii.Name);
+			DirectoryInfo Dir = new DirectoryInfo(Name);
+			Skin.Save(Name, Dir.Name);
 		}
 
 		public override void ImportFile(string Name, string Filename)
 		{
-			for (int i = 0; i < 48; i++)
+			for (int i = 0; i < Skin.Items.Length; i++)
 			{
 				if (Skin.Items[i].Filename == Name + ".bmp")
 				{
@@ -122,7 +122,7 @@ namespace M3_Kaura
 
 		public override void ExtractFile(string Name, string Filename)
 		{
-			for (int i = 0; i < 48; i++)
+			for (int i = 0; i < Skin.Items.Length; i++)
 			{
 				if (Skin.Items[i].Filename == Name)
 				{
@@ -142,13 +142,13 @@ namespace M3_Kaura
 
 		public override void Clear()
 		{
-			for (int i = 0; i < 48; i++)
+			for (int i = 0; i < Skin.Items.Length; i++)
 				ClearFile(Skin.Items[i].Filename);
 		}
 
 		public override void ClearFile(string Name)
 		{
-			for (int i = 0; i < 48; i++)
+			for (int i = 0; i < Skin.Items.Length; i++)
 			{
 				if (Skin.Items[i].Filename == Name)
 				{
@@ -218,12 +218,12 @@ namespace M3_Kaura
 	public class KauraSkin
 	{
 		public const string Signature = "Created using DS Skin Maker by Solnonex";
-        string[] IntFilenames = new string[] {  "MainBG", "SubBG", "FuncBG", "FileListBG", 
-                                                "Clock", "Calender",
-                                                "DS Icon - Normal", "DS Icon - Press On", "DS Icon - Press Off",
-                                                "Panel - Press Off", "Panel - Normal", "Panel - Press On",
-                                                "M3 Sakura Icon - Press Off", "M3 Sakura Icon - Normal", "M3 Sakura Icon - Press On",
-                                                "TouchPod Icon - Press Off", "TouchPod Icon - Normal", "TouchPod Icon - Press On"};
+        string[] InternalFilenames = new string[] {  "MainBG", "SubBG", "FuncBG", "FileListBG", 
+                                                     "Clock", "Calender",
+                                                     "DS Icon - Normal", "DS Icon - Press On", "DS Icon - Press Off",
+                                                     "Panel - Press Off", "Panel - Normal", "Panel - Press On",
+                                                     "M3 Sakura Icon - Press Off", "M3 Sakura Icon - Normal", "M3 Sakura Icon - Press On",
+                                                     "TouchPod Icon - Press Off", "TouchPod Icon - Normal", "TouchPod Icon - Press On"};
 
 		public SkinItem[] Items = new SkinItem[48];
 		public KauraSkin()
@@ -311,12 +311,12 @@ namespace M3_Kaura
 		public Image GetImage(string Name)
 		{
             Name = RemoveExtension(Name);
-            string ii = Name + ".bmp";
+            string Filename = Name + ".bmp";
 
             for (int i = 0; i < Items.Length; i++)
-                if (Items[i].Filename.ToUpper() == ii.ToUpper())
+                if (Items[i].Filename.ToUpper() == Filename.ToUpper())
                 {
-                    if (IntFilenames.Contains(Name))
+                    if (InternalFilenames.Contains(Name))
                         return LoadB15((MemoryStream)Items[i].Data, Items[i].Width, Items[i].Height);
                     else
                     {
@@ -334,7 +334,7 @@ namespace M3_Kaura
 		{
             Image b = Image.FromFile(Filename);
 
-            if (IntFilenames.Contains(RemoveExtension(Items[Index].Filename)))
+            if (InternalFilenames.Contains(RemoveExtension(Items[Index].Filename)))
             {
                 Items[Index].Data = new MemoryStream();
                 WriteB15((MemoryStream)Items[Index].Data, b);
@@ -362,9 +362,9 @@ namespace M3_Kaura
 		{
             Directory.CreateDirectory(Folder);
 
-            for (int i = 0; i < 48; i++)
+            for (int i = 0; i < Items.Length; i++)
             {
-                if (!IntFilenames.Contains(RemoveExtension(Items[i].Filename)) && Items[i].Data != null)
+                if (!InternalFilenames.Contains(RemoveExtension(Items[i].Filename)) && Items[i].Data != null)
                 {
                     Image img = (Image)Items[i].Data;
                     using (FileStream FS = new FileStream(Folder + "\\" + Items[i].Filename + ".tmp", FileMode.Create)) img.Save(FS, ImageFormat.Bmp);
@@ -381,24 +381,24 @@ namespace M3_Kaura
 				byte[] Header = new byte[] { 8, 20, 1, 255, 31, 252, 31, 128, 255, 255, 0, 128, 0, 252, 31, 128, 19, 128, 57, 231, 0, 252, 0, 128, 31, 128, 12, 128, 0, 128, 255, 255 };
 				f.Write(Header, 0, Header.Length);
 
-				byte[] Signatire = new byte[480];
+				byte[] SignatureBlock = new byte[480];
 				for (int i = 0; i < Signature.Length; i++)
-					Signatire[i] = (byte)Signature[i];
-				f.Write(Signatire, 0, Signatire.Length);
+					SignatureBlock[i] = (byte)Signature[i];
+				f.Write(SignatureBlock, 0, SignatureBlock.Length);
 
 
-                for (int i = 0; i < 18; i++)
-                    for (int j = 0; j < 48; j++)
+                for (int i = 0; i < InternalFilenames.Length; i++)
+                    for (int j = 0; j < Items.Length; j++)
                     {
-                        if (RemoveExtension(Items[j].Filename) == IntFilenames[i])
+                        if (RemoveExtension(Items[j].Filename) == InternalFilenames[i])
                         {
                             MemoryStream stream = (MemoryStream)Items[j].Data;
                             // An item not in the skin keeps its place in the file, with transparent pixels
                             if (stream == null) stream = new MemoryStream(new byte[Items[j].Width * Items[j].Height * 2]);
-                            byte[] ww = new byte[stream.Length];
+                            byte[] Buffer = new byte[stream.Length];
                             stream.Position = 0;
-                            stream.Read(ww, 0, ww.Length);
-                            f.Write(ww, 0, ww.Length);
+                            stream.Read(Buffer, 0, Buffer.Length);
+                            f.Write(Buffer, 0, Buffer.Length);
                             break;
                         }
                     }
@@ -416,15 +416,14 @@ namespace M3_Kaura
 
 		public void LoadFromFolder(string Folder)
 		{
-			for (int i = 0; i < 48; i++)
+			for (int i = 0; i < Items.Length; i++)
 				if (File.Exists(Folder + "\\" + Items[i].Filename))
 				{
-					Image img = Image.FromStream(new MemoryStream(File.ReadAllBytes(Folder + "\\" + Items[i].Filename)));
-					Items[i].Data = img;
+					Items[i].Data = Image.FromStream(new MemoryStream(File.ReadAllBytes(Folder + "\\" + Items[i].Filename)));
 				}
 
-			DirectoryInfo ii = new DirectoryInfo(Folder);
-			string file = Folder + "\\" + ii.Name + ".skn";
+			DirectoryInfo Dir = new DirectoryInfo(Folder);
+			string file = Folder + "\\" + Dir.Name + ".skn";
 
 			if (!File.Exists(file))
 			{
@@ -435,10 +434,10 @@ namespace M3_Kaura
             FileStream stream = new FileStream(file, FileMode.Open);
             stream.Position = 256 * 2;
 
-            for (int i = 0; i < 18; i++)
-                for (int j = 0; j < 48; j++)
+            for (int i = 0; i < InternalFilenames.Length; i++)
+                for (int j = 0; j < Items.Length; j++)
                 {
-                    if (IntFilenames[i] + ".bmp" == Items[j].Filename)
+                    if (InternalFilenames[i] + ".bmp" == Items[j].Filename)
                     {
                         byte[] bytes = new byte[Items[j].Width * Items[j].Height * 2];
                         stream.Read(bytes, 0, bytes.Length);

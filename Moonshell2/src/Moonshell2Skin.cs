@@ -117,11 +117,7 @@ namespace Moonshell2
 
 		public string ColorToString(Color Color)
 		{
-			int a = Color.A;
-			int R = Color.R;
-			int G = Color.G;
-			int B = Color.B;
-			return IntToHex(R, 2) + IntToHex(G, 2) + IntToHex(B, 2);
+			return IntToHex(Color.R, 2) + IntToHex(Color.G, 2) + IntToHex(Color.B, 2);
 		}
 
 		public Image LoadB15(MemoryStream Stream)
@@ -130,7 +126,7 @@ namespace Moonshell2
 			BinaryReader br = new BinaryReader(Stream);
 			int w = br.ReadInt16();
 			int h = br.ReadInt16();
-			int dc = br.ReadInt32();
+			br.ReadInt32();
 			Bitmap Result = new Bitmap(w, h, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
 			System.Drawing.Imaging.BitmapData Data = Result.LockBits(new Rectangle(0, 0, w, h), System.Drawing.Imaging.ImageLockMode.WriteOnly, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
 			int Pos = 0;
@@ -252,11 +248,11 @@ namespace Moonshell2
 						{
 							for(int i = 0; i < Count; i++)
 							{
-								byte R = (byte)(Marshal.ReadByte(Data.Scan0, Pos++) / 8);
-								byte G = (byte)(Marshal.ReadByte(Data.Scan0, Pos++) / 8);
 								byte B = (byte)(Marshal.ReadByte(Data.Scan0, Pos++) / 8);
+								byte G = (byte)(Marshal.ReadByte(Data.Scan0, Pos++) / 8);
+								byte R = (byte)(Marshal.ReadByte(Data.Scan0, Pos++) / 8);
 								byte A = Marshal.ReadByte(Data.Scan0, Pos++);
-								uint c = ((uint)R << 10) | ((uint)G << 5) | B;
+								uint c = ((uint)B << 10) | ((uint)G << 5) | R;
 								c += 32768;
 								bw.Write((ushort)c);
 							}
@@ -283,11 +279,11 @@ namespace Moonshell2
 			{
 				for(int i = 0; i < Count; i++)
 				{
-					byte R = (byte)(Marshal.ReadByte(Data.Scan0, Pos++) / 8);
-					byte G = (byte)(Marshal.ReadByte(Data.Scan0, Pos++) / 8);
 					byte B = (byte)(Marshal.ReadByte(Data.Scan0, Pos++) / 8);
+					byte G = (byte)(Marshal.ReadByte(Data.Scan0, Pos++) / 8);
+					byte R = (byte)(Marshal.ReadByte(Data.Scan0, Pos++) / 8);
 					byte A = Marshal.ReadByte(Data.Scan0, Pos++);
-					uint c = ((uint)R << 10) | ((uint)G << 5) | B;
+					uint c = ((uint)B << 10) | ((uint)G << 5) | R;
 					c += 32768;
 					bw.Write((ushort)c);
 				}
@@ -307,18 +303,18 @@ namespace Moonshell2
 			BinaryWriter bw = new BinaryWriter(Stream);
 			bw.Write((short)Image.Width);
 			bw.Write((short)Image.Height);
-			bw.Write((int)0);
+			bw.Write(0);
 			System.Drawing.Imaging.BitmapData Data = Bitmap.LockBits(new Rectangle(0, 0, Image.Width, Image.Height), System.Drawing.Imaging.ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
 			int Pos = 0;
 			for(int y = 0; y < Image.Height; y++)
 			{
 				for(int x = 0; x < Image.Width; x++)
 				{
-					byte R = (byte)(Marshal.ReadByte(Data.Scan0, Pos++) / 8);
-					byte G = (byte)(Marshal.ReadByte(Data.Scan0, Pos++) / 8);
 					byte B = (byte)(Marshal.ReadByte(Data.Scan0, Pos++) / 8);
+					byte G = (byte)(Marshal.ReadByte(Data.Scan0, Pos++) / 8);
+					byte R = (byte)(Marshal.ReadByte(Data.Scan0, Pos++) / 8);
 					byte A = Marshal.ReadByte(Data.Scan0, Pos++);
-					uint c = ((uint)R << 10) | ((uint)G << 5) | B;
+					uint c = ((uint)B << 10) | ((uint)G << 5) | R;
 					c += 32768;
 					bw.Write((ushort)c);
 				}
@@ -471,16 +467,16 @@ namespace Moonshell2
 			zstream.next_out_index = 0;
 			zstream.next_out = OutBuffer;
 			zstream.avail_out = Size * 2;
-			zstream.avail_in = (int)Size;
+			zstream.avail_in = Size;
 			zstream.next_in = b;
 			zstream.deflate(zlibConst.Z_SYNC_FLUSH);
 			int Length = Size * 2 - zstream.avail_out;
-			byte[] Stream = new byte[Length];
-			for(int i = 0; i < Stream.Length; i++)
+			byte[] Compressed = new byte[Length];
+			for(int i = 0; i < Compressed.Length; i++)
 			{
-				Stream[i] = OutBuffer[i];
+				Compressed[i] = OutBuffer[i];
 			}
-			return Stream;
+			return Compressed;
 		}
 
 		public void Save(string Filename)
@@ -489,7 +485,7 @@ namespace Moonshell2
 			for(int i = 0; i < Items.Length; i++)
 			{
 				string Extension = GetExtension(Items[i].Filename).ToUpper();
-				string Filename2 = RemoveExtension(Items[i].Filename);
+				string Name = RemoveExtension(Items[i].Filename);
 				if(Items[i].Data == null)
 				{
 					// Not in the skin: the packer leaves it out
@@ -507,11 +503,11 @@ namespace Moonshell2
 				}
 				else if(Extension == "TGF")
 				{
-					using (FileStream FS = new FileStream(System.Windows.Forms.Application.StartupPath + "\\Skin\\" + Filename2 + ".png", FileMode.Create)) GetImage(i).Save(FS, System.Drawing.Imaging.ImageFormat.Png);
+					using (FileStream FS = new FileStream(System.Windows.Forms.Application.StartupPath + "\\Skin\\" + Name + ".png", FileMode.Create)) GetImage(i).Save(FS, System.Drawing.Imaging.ImageFormat.Png);
 				}
 				else if(Extension == "B15")
 				{
-					using (FileStream FS = new FileStream(System.Windows.Forms.Application.StartupPath + "\\Skin\\" + Filename2 + ".bmp", FileMode.Create)) GetImage(i).Save(FS, System.Drawing.Imaging.ImageFormat.Bmp);
+					using (FileStream FS = new FileStream(System.Windows.Forms.Application.StartupPath + "\\Skin\\" + Name + ".bmp", FileMode.Create)) GetImage(i).Save(FS, System.Drawing.Imaging.ImageFormat.Bmp);
 				}
 			}
 
@@ -582,13 +578,13 @@ namespace Moonshell2
 			BinaryReader br = new BinaryReader(fs);
 			string Header = ReadString(br);
 			int NumOfFiles = br.ReadInt32();
-			int u = br.ReadInt32();
+			br.ReadInt32();
 			int StartPos = (int)fs.Position;
 			int[] Offsets = new int[NumOfFiles];
 			int[] InLen = new int[NumOfFiles];
 			int[] DeflateLen = new int[NumOfFiles];
 			int[] OutLen = new int[NumOfFiles];
-			SkinItem[] Items = new SkinItem[NumOfFiles];
+			SkinItem[] PackageItems = new SkinItem[NumOfFiles];
 			int Type = 0;
 			for(int i = 0; i < NumOfFiles; i++)
 			{
@@ -599,7 +595,7 @@ namespace Moonshell2
 			}
 			for(int i = 0; i < NumOfFiles; i++)
 			{
-				Items[i].Filename = ReadString(br);
+				PackageItems[i].Filename = ReadString(br);
 			}
 
 			if(Header == "Skin files package for MoonShell2 type.5\0\0")
@@ -612,17 +608,17 @@ namespace Moonshell2
 				Type = 3;
 				for(int i = 0; i < NumOfFiles; i++)
 				{
-					if(Items[i].Filename.Substring(0, 3) == "SCB")
+					if(PackageItems[i].Filename.Substring(0, 3) == "SCB")
 					{
-						Items[i].Filename = "SCN" + Items[i].Filename.Substring(3, Items[i].Filename.Length - 3);
+						PackageItems[i].Filename = "SCN" + PackageItems[i].Filename.Substring(3, PackageItems[i].Filename.Length - 3);
 					}
-					if(Items[i].Filename.Substring(0, 3) == "SCW")
+					if(PackageItems[i].Filename.Substring(0, 3) == "SCW")
 					{
-						Items[i].Filename = "SCD" + Items[i].Filename.Substring(3, Items[i].Filename.Length - 3);
+						PackageItems[i].Filename = "SCD" + PackageItems[i].Filename.Substring(3, PackageItems[i].Filename.Length - 3);
 					}
-					if(Items[i].Filename == "MP3Cnt_p4_random.tgf")
+					if(PackageItems[i].Filename == "MP3Cnt_p4_random.tgf")
 					{
-						Items[i].Filename = "MP3Cnt_p4_shuffle.tgf";
+						PackageItems[i].Filename = "MP3Cnt_p4_shuffle.tgf";
 					}
 				}
 			}
@@ -639,30 +635,30 @@ namespace Moonshell2
 			for(int i = 0; i < NumOfFiles; i++)
 			{
 				bool Loaded = false;
-				for(int j = 0; j < this.Items.Length; j++)
+				for(int j = 0; j < Items.Length; j++)
 				{
-					if(this.Items[j].Filename.ToUpper() == Items[i].Filename.ToUpper())
+					if(Items[j].Filename.ToUpper() == PackageItems[i].Filename.ToUpper())
 					{
 						Loaded = true;
-						byte[] buffer = new byte[DeflateLen[i]];
-						fs.Read(buffer, 0, buffer.Length);
-						byte[] Buffer = DecompressBlock(buffer, InLen[i], buffer.Length);
-						this.Items[j].Data = new MemoryStream(Buffer.Length);
-						this.Items[j].Data.Write(Buffer, 0, Buffer.Length);
-						this.Items[j].Data.Position = 0;
+						byte[] Deflated = new byte[DeflateLen[i]];
+						fs.Read(Deflated, 0, Deflated.Length);
+						byte[] Inflated = DecompressBlock(Deflated, InLen[i], Deflated.Length);
+						Items[j].Data = new MemoryStream(Inflated.Length);
+						Items[j].Data.Write(Inflated, 0, Inflated.Length);
+						Items[j].Data.Position = 0;
 
-						BinaryReader imgb = new BinaryReader(this.Items[j].Data);
-						this.Items[j].Width = imgb.ReadInt16();
-						this.Items[j].Height = imgb.ReadInt16();
+						BinaryReader ItemReader = new BinaryReader(Items[j].Data);
+						Items[j].Width = ItemReader.ReadInt16();
+						Items[j].Height = ItemReader.ReadInt16();
 
-						this.Items[j].Data.Position = 0;
+						Items[j].Data.Position = 0;
 						break;
 					}
 				}
 				if(!Loaded)
 				{
-					byte[] buffer = new byte[DeflateLen[i]];
-					fs.Read(buffer, 0, buffer.Length);
+					byte[] Deflated = new byte[DeflateLen[i]];
+					fs.Read(Deflated, 0, Deflated.Length);
 				}
 			}
 			fs.Close();

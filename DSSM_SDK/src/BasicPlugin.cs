@@ -54,8 +54,7 @@ namespace DSSM_SDK
 		/// <param name="DefaultString">Default INI string to be parsed</param>
 		public void RegisterINI(string Filename, string DefaultString)
 		{
-			INIFile Pair;
-			Pair = new INIFile();
+			INIFile Pair = new INIFile();
 			Pair.Filename = Filename;
 			Pair.DefaultString = DefaultString;
 			Modes[Mode].INIFiles.Add(Pair);
@@ -159,8 +158,7 @@ namespace DSSM_SDK
 									{
 										for (int n = 0; n < Item.Attributes.Count; n++)
 										{
-											string Name2 = Old.Attributes["Name"].InnerText;
-											if (Name2 == Item.Attributes[n].Name)
+											if (Old.Attributes["Name"].InnerText == Item.Attributes[n].Name)
 											{
 												Old.Attributes["Default"].InnerText = Item.Attributes[n].InnerText;
 											}
@@ -385,8 +383,7 @@ namespace DSSM_SDK
 			{
 				if (Filename[i] == '.')
 				{
-					string New = Filename.Substring(i + 1, Filename.Length - i - 1);
-					return (New);
+					return (Filename.Substring(i + 1, Filename.Length - i - 1));
 				}
 			}
 			return (Filename);
@@ -403,8 +400,7 @@ namespace DSSM_SDK
 			{
 				if (Filename[i] == '.')
 				{
-					string New = Filename.Substring(0, i);
-					return (New);
+					return (Filename.Substring(0, i));
 				}
 			}
 			return (Filename);
@@ -545,8 +541,7 @@ namespace DSSM_SDK
 			int Index = Filename.IndexOf('\\');
 			if (Index > -1)
 			{
-				string New = Filename.Substring(Index + 1, Filename.Length - Index - 1);
-				return (New);
+				return (Filename.Substring(Index + 1, Filename.Length - Index - 1));
 			} else return (Filename);
 		}
 

@@ -351,8 +351,7 @@ namespace M3_Kaura
 			{
 				if (Filename[i] == '.')
 				{
-					string Done = Filename.Substring(0, i);
-					return Done;
+					return Filename.Substring(0, i);
 				}
 			}
 			return Filename;

@@ -409,8 +409,7 @@ namespace M3_Sakura
       {
         if (Filename[i] == '.')
         {
-          string Ext = Filename.Substring(i + 1, Filename.Length - i - 1);
-          return Ext;
+          return Filename.Substring(i + 1, Filename.Length - i - 1);
         }
       }
       return Filename;
@@ -422,8 +421,7 @@ namespace M3_Sakura
       {
         if (Filename[i] == '.')
         {
-          string NewFilename = Filename.Substring(0, i);
-          return NewFilename;
+          return Filename.Substring(0, i);
         }
       }
       return Filename;

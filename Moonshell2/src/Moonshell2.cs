@@ -343,8 +343,7 @@ namespace Moonshell2
 			{
 				if(Filename[i] == '.')
 				{
-					string Ext = Filename.Substring(i+1, Filename.Length-i-1);
-					return Ext;
+					return Filename.Substring(i+1, Filename.Length-i-1);
 				}
 			}
 
@@ -357,8 +356,7 @@ namespace Moonshell2
 			{
 				if(Filename[i] == '.')
 				{
-					string Ext = Filename.Substring(0, i);
-					return Ext;
+					return Filename.Substring(0, i);
 				}
 			}
 

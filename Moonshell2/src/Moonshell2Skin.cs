@@ -73,8 +73,7 @@ namespace Moonshell2
 			{
 				if(Filename[i] == '.')
 				{
-					string Result = Filename.Substring(i + 1, Filename.Length - i - 1);
-					return Result;
+					return Filename.Substring(i + 1, Filename.Length - i - 1);
 				}
 			}
 			return Filename;
@@ -398,8 +397,7 @@ namespace Moonshell2
 			{
 				if(Filename[i] == '.')
 				{
-					string Result = Filename.Substring(0, i);
-					return Result;
+					return Filename.Substring(0, i);
 				}
 			}
 			return Filename;

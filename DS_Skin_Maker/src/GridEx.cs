@@ -9,15 +9,7 @@ namespace DS_Skin_Maker
     {
         public delegate void SelectEvent(int Row);
 
-        private SelectEvent _selectHandler;
-        public event SelectEvent OnSelect {
-            add {
-                this._selectHandler = (SelectEvent)Delegate.Combine(this._selectHandler, value);
-            }
-            remove {
-                this._selectHandler = (SelectEvent)Delegate.Remove(this._selectHandler, value);
-            }
-        }
+        public event SelectEvent OnSelect;
 
         // Records for each field
         public class Field{
@@ -223,7 +215,7 @@ namespace DS_Skin_Maker
                 {
                     _selectedRow = SortedList[_hoverRow];
                     this.Refresh();
-                    _selectHandler(SelectedRow);
+                    OnSelect(SelectedRow);
                 }
                 else
                 {
@@ -244,7 +236,7 @@ namespace DS_Skin_Maker
             // If the mouse is over the grid data, highlight that row
             if (e.Y > 20)
             {
-                int r = (int)((float)(e.Y - 20 + vScrollBar1.Value) / RowHeight);
+                int r = (e.Y - 20 + vScrollBar1.Value) / RowHeight;
                 // Past the last row shown, no row is under the mouse
                 _hoverRow = -1;
                 for (int i = 0; i < Fields[0].Rows.Count; i++)

@@ -9,29 +9,29 @@ namespace AKAIO
     {
         public AKAIO()
         {
-            cINI = "<INI>";
-            cINI += "  <user_name>";
-            cINI += "    <Item Name='x' Type='String' Default='22'/>";
-            cINI += "    <Item Name='y' Type='String' Default='0'/>";
-            cINI += "    <Item Name='color' Type='Color15' Default='0x0398'/>";
-            cINI += "    <Item Name='show' Type='String' Default='1'/>";
-            cINI += "  </user_name>";
-            cINI += "  <custom_text>";
-            cINI += "    <Item Name='text' Type='String' Default='acekard'/>";
-            cINI += "    <Item Name='x' Type='String' Default='0'/>";
-            cINI += "    <Item Name='y' Type='String' Default='0'/>";
-            cINI += "    <Item Name='w' Type='String' Default='0'/>";
-            cINI += "    <Item Name='h' Type='String' Default='0'/>";
-            cINI += "    <Item Name='color' Type='String' Default='0'/>";
-            cINI += "    <Item Name='show' Type='String' Default='0'/>";
-            cINI += "  </custom_text>";
-            cINI += "  <custom_picture>";
-            cINI += "    <Item Name='file' Type='String' Default='no file'/>";
-            cINI += "    <Item Name='x' Type='String' Default='0'/>";
-            cINI += "    <Item Name='y' Type='String' Default='0'/>";
-            cINI += "    <Item Name='show' Type='String' Default='0'/>";
-            cINI += "  </custom_picture>";
-            cINI += "</INI>";
+            CustomINI = "<INI>";
+            CustomINI += "  <user_name>";
+            CustomINI += "    <Item Name='x' Type='String' Default='22'/>";
+            CustomINI += "    <Item Name='y' Type='String' Default='0'/>";
+            CustomINI += "    <Item Name='color' Type='Color15' Default='0x0398'/>";
+            CustomINI += "    <Item Name='show' Type='String' Default='1'/>";
+            CustomINI += "  </user_name>";
+            CustomINI += "  <custom_text>";
+            CustomINI += "    <Item Name='text' Type='String' Default='acekard'/>";
+            CustomINI += "    <Item Name='x' Type='String' Default='0'/>";
+            CustomINI += "    <Item Name='y' Type='String' Default='0'/>";
+            CustomINI += "    <Item Name='w' Type='String' Default='0'/>";
+            CustomINI += "    <Item Name='h' Type='String' Default='0'/>";
+            CustomINI += "    <Item Name='color' Type='String' Default='0'/>";
+            CustomINI += "    <Item Name='show' Type='String' Default='0'/>";
+            CustomINI += "  </custom_text>";
+            CustomINI += "  <custom_picture>";
+            CustomINI += "    <Item Name='file' Type='String' Default='no file'/>";
+            CustomINI += "    <Item Name='x' Type='String' Default='0'/>";
+            CustomINI += "    <Item Name='y' Type='String' Default='0'/>";
+            CustomINI += "    <Item Name='show' Type='String' Default='0'/>";
+            CustomINI += "  </custom_picture>";
+            CustomINI += "</INI>";
 
             INI = "<INI>";
             INI += "  <global_settings>";
@@ -179,9 +179,9 @@ namespace AKAIO
             TreeXml += "  </Controls>";
             TreeXml += "</Items>";
         }
-        #region cINI
-        private string cINI = "";
-        #endregion cINI
+        #region CustomINI
+        private string CustomINI = "";
+        #endregion CustomINI
         #region INI
         private string INI = "";
         #endregion INI
@@ -195,7 +195,7 @@ namespace AKAIO
             Settings.Filter = "AKAIO INI|uisettings.ini";
             SetTreeNodes(TreeXml);
             CreateFileList();
-            RegisterINI("custom.ini", cINI);
+            RegisterINI("custom.ini", CustomINI);
             RegisterINI("uisettings.ini", INI);
         }
 

@@ -6,34 +6,34 @@ namespace Wood
 {
   public class Wood : BasicPlugin
   {
-    private string cINI = "";
+    private string CustomINI = "";
     private string INI = "";
 
     public Wood()
     {
-      cINI = "<INI>";
-      cINI += "  <user_name>";
-      cINI += "    <Item Name='x' Type='String' Default='60'/>";
-      cINI += "    <Item Name='y' Type='String' Default='173'/>";
-      cINI += "    <Item Name='color' Type='Color15' Default='0x2d6b'/>";
-      cINI += "    <Item Name='show' Type='String' Default='1'/>";
-      cINI += "  </user_name>";
-      cINI += "  <custom_text>";
-      cINI += "    <Item Name='text' Type='String' Default='acekard'/>";
-      cINI += "    <Item Name='x' Type='String' Default='0'/>";
-      cINI += "    <Item Name='y' Type='String' Default='0'/>";
-      cINI += "    <Item Name='w' Type='String' Default='0'/>";
-      cINI += "    <Item Name='h' Type='String' Default='0'/>";
-      cINI += "    <Item Name='color' Type='String' Default='0'/>";
-      cINI += "    <Item Name='show' Type='String' Default='0'/>";
-      cINI += "  </custom_text>";
-      cINI += "  <custom_picture>";
-      cINI += "    <Item Name='file' Type='String' Default='no file'/>";
-      cINI += "    <Item Name='x' Type='String' Default='0'/>";
-      cINI += "    <Item Name='y' Type='String' Default='0'/>";
-      cINI += "    <Item Name='show' Type='String' Default='0'/>";
-      cINI += "  </custom_picture>";
-      cINI += "</INI>";
+      CustomINI = "<INI>";
+      CustomINI += "  <user_name>";
+      CustomINI += "    <Item Name='x' Type='String' Default='60'/>";
+      CustomINI += "    <Item Name='y' Type='String' Default='173'/>";
+      CustomINI += "    <Item Name='color' Type='Color15' Default='0x2d6b'/>";
+      CustomINI += "    <Item Name='show' Type='String' Default='1'/>";
+      CustomINI += "  </user_name>";
+      CustomINI += "  <custom_text>";
+      CustomINI += "    <Item Name='text' Type='String' Default='acekard'/>";
+      CustomINI += "    <Item Name='x' Type='String' Default='0'/>";
+      CustomINI += "    <Item Name='y' Type='String' Default='0'/>";
+      CustomINI += "    <Item Name='w' Type='String' Default='0'/>";
+      CustomINI += "    <Item Name='h' Type='String' Default='0'/>";
+      CustomINI += "    <Item Name='color' Type='String' Default='0'/>";
+      CustomINI += "    <Item Name='show' Type='String' Default='0'/>";
+      CustomINI += "  </custom_text>";
+      CustomINI += "  <custom_picture>";
+      CustomINI += "    <Item Name='file' Type='String' Default='no file'/>";
+      CustomINI += "    <Item Name='x' Type='String' Default='0'/>";
+      CustomINI += "    <Item Name='y' Type='String' Default='0'/>";
+      CustomINI += "    <Item Name='show' Type='String' Default='0'/>";
+      CustomINI += "  </custom_picture>";
+      CustomINI += "</INI>";
       INI = "<INI>";
       INI += "  <global_settings>";
       INI += "    <Item Name='formFrameColor' Type='Color15' Default='0x39ce'/>";
@@ -176,7 +176,7 @@ namespace Wood
       Settings.Filter = Settings.Name + " INI|uisettings.ini";
 
       SetTreeNodes(TreeXml);
-      RegisterINI("custom.ini", cINI);
+      RegisterINI("custom.ini", CustomINI);
       RegisterINI("uisettings.ini", INI);
 
       CreateFileList();
